@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using Core = CalraVia.Core;
 using System.Collections;
 using calravia.GUIMaster.Utilities;
-using calravia.GUIMaster.Interfaces;
 using CalraVia.GUIMasterCommon;
 using CalraVia.GUIMasterCommon.UI;
 

@@ -25,14 +25,6 @@ namespace calravia.GUIMaster.Managers
     internal class AppController
     {
         // Delegati dell'AppController
-        internal delegate bool GUIAskUserEventHandler(string language);
-        internal delegate void GUIClosedEventHandler(object sender, bool isProjectModified);
-        internal delegate bool GUILanguageChangedEventHandler(object sender, string newLanguage);
-        internal delegate void GUICommandEventHandler(object sender, object args);
-        internal delegate void GUICommandEventWithCancelHandler(object sender, object args,
-                                                                out bool isCancelAsked);
-        internal delegate void GUIModBasNodesVisibilityEventHandler(object sender,
-                                                                    List<GenericTreeItem> modBasNodes);
         internal delegate void GUIRequestDeviceInfoEventHandler(object sender, int endPoint, bool doNotAskForMode);
 
         internal event GUIAskUserEventHandler ConfirmLanguageChangedRequested;
@@ -406,6 +398,10 @@ namespace calravia.GUIMaster.Managers
 
         public void AddDevice()
         {
+            if (AddDeviceRequested != null)
+            {
+                AddDeviceRequested(this, null);
+            }
         }
 
         public void RemoveDevices()
