@@ -1,0 +1,31 @@
+using calravia.GUIMaster;
+using CalraVia.GUIMasterCommon;
+using Xunit;
+
+namespace Tests
+{
+    public class StartTests : GUIMasterTest
+    {
+        [Fact]
+        public void GenericModeShowsThePlaceholderAndHidesTheValidator()
+        {
+            Start(GuiMasterVisualMode.GENERIC);
+
+            Assert.True(Form.Visible);
+            Assert.IsType<NothingPanel>(Form.Controls[0].Controls[0]);
+            Assert.False(ValidityManager.BTValidityGUI.Visible);
+        }
+
+        [Fact]
+        public void PlantModeShowsThePlantViewTheSidePanelsAndTheValidator()
+        {
+            Start(GuiMasterVisualMode.ONLY_PLANT);
+
+            Assert.True(PlantManager._BTPlantManagerGUI.Visible);
+            Assert.Same(Form.Controls[0], PlantManager._BTPlantManagerGUI.Parent);
+            Assert.True(Form.Controls[1].Visible);
+            Assert.True(Form.Controls[2].Visible);
+            Assert.True(ValidityManager.BTValidityGUI.Visible);
+        }
+    }
+}
