@@ -30,6 +30,8 @@ namespace Tests
         protected readonly ValidityManager ValidityManager = new ValidityManager();
         protected readonly PlantManagerManager PlantManager = new PlantManagerManager("Device 1", "Device 2");
         protected GUIMaster GuiMaster;
+        private readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
+        private Timer _dialogTimer;
 
         protected GUIMasterTest()
         {
@@ -70,26 +72,21 @@ namespace Tests
         }
 
         /// <summary>
-        /// Answers the modal dialogs that open next, one answer each and in order, as a user would.
+        /// Answers the modal dialogs that open next, one answer each and in order, as a user would;
+        /// a dialog beyond them is recorded as unexpected and cancelled.
         /// </summary>
-        protected static void AnswerDialogs(params Action<Form>[] answers)
+        protected void AnswerDialogs(params Action<Form>[] answers)
         {
-            var pending = new Queue<Action<Form>>(answers);
-            var timer = new Timer { Interval = 200 };
-            timer.Tick += delegate
+            foreach (var answer in answers)
             {
-                foreach (Form form in Application.OpenForms)
-                {
-                    if (form != AppHelper.AppMainForm)
-                    {
-                        timer.Enabled = false;
-                        pending.Dequeue()(form);
-                        timer.Enabled = pending.Count > 0;
-                        return;
-                    }
-                }
-            };
-            timer.Start();
+                _answers.Enqueue(answer);
+            }
+            if (_dialogTimer == null)
+            {
+                _dialogTimer = new Timer { Interval = 200 };
+                _dialogTimer.Tick += new EventHandler(DialogTimer_Tick);
+                _dialogTimer.Start();
+            }
         }
 
         protected static Action<Form> Press(DialogResult result)
@@ -99,10 +96,34 @@ namespace Tests
 
         public void Dispose()
         {
+            if (_dialogTimer != null)
+            {
+                _dialogTimer.Dispose();
+            }
             if (GuiMaster != null)
             {
                 GuiMaster.Dispose();
                 Form.Dispose();
+            }
+        }
+
+        private void DialogTimer_Tick(object sender, EventArgs e)
+        {
+            foreach (Form form in Application.OpenForms)
+            {
+                if (form != AppHelper.AppMainForm)
+                {
+                    if (_answers.Count == 0)
+                    {
+                        Events.Add("unexpected dialog " + form.Text);
+                        form.DialogResult = DialogResult.Cancel;
+                    }
+                    else
+                    {
+                        _answers.Dequeue()(form);
+                    }
+                    return;
+                }
             }
         }
 
