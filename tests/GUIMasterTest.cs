@@ -27,8 +27,8 @@ namespace Tests
     public abstract class GUIMasterTest : IDisposable
     {
         protected readonly List<string> Events = new List<string>();
-        protected readonly ValidityManager ValidityManager = new ValidityManager();
-        protected readonly PlantManagerManager PlantManager = new PlantManagerManager("Device 1", "Device 2");
+        protected ValidityManager ValidityManager;
+        protected PlantManagerManager PlantManager;
         protected GUIMaster GuiMaster;
         private readonly Queue<Action<Form>> _answers = new Queue<Action<Form>>();
         private Timer _dialogTimer;
@@ -47,6 +47,8 @@ namespace Tests
         protected void Start(GuiMasterVisualMode visualMode, MenuItems menuItems = MenuItems.ALL, bool textID = false)
         {
             AppController.ReleaseInstance();
+            ValidityManager = new ValidityManager();
+            PlantManager = new PlantManagerManager("Device 1", "Device 2");
             GuiMaster = new GUIMaster(new BTThemeParser(), new Hashtable { { "SoftwareFriendlyName", "Test_App" } }, textID, true, menuItems,
                                       new SDCManager(), ValidityManager, visualMode, null, new UPNPSearcherManager(), PlantManager, new DeviceSelectorManager());
             GuiMaster.Show();
