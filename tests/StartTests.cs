@@ -1,4 +1,5 @@
 using calravia.GUIMaster;
+using CalraVia.SDC;
 using CalraVia.GUIMasterCommon;
 using Xunit;
 
@@ -26,6 +27,18 @@ namespace Tests
             Assert.True(Form.Controls[1].Visible);
             Assert.True(Form.Controls[2].Visible);
             Assert.True(ValidityManager.BTValidityGUI.Visible);
+        }
+
+        [Fact]
+        public void SetSdcModulePutsTheSdcViewInTheMainPanel()
+        {
+            Start(GuiMasterVisualMode.GENERIC);
+            var sdcModule = new SDCManager();
+
+            GuiMaster.SetSdcModule(sdcModule);
+
+            Assert.Same(Form.Controls[0], sdcModule.Sdc.Parent);
+            Assert.True(sdcModule.Sdc.Visible);
         }
     }
 }
