@@ -49,9 +49,9 @@ namespace calravia.GUIMaster
             CalraVia.SDC.SDCManager sdcModule, CalraVia.BTValidityManagerWpf.ValidityManager validityManagerModule, GuiMasterVisualMode visualMode, string imagePath, CalraVia.GUI.UPNPSearcher.UPNPSearcherManager uPNPSearcherManager,
             CalraVia.GUI.PlantManager.PlantManagerManager plantManagerManager, CalraVia.GUI.DeviceSelector.DeviceSelectorManager deviceSelectorManager)
         {
-            // Any exception during start-up is reported through ErrorCollected rather than
-            // rethrown, so the constructor returns normally even when initialisation stopped part
-            // way and event handlers may not be attached.
+            // Any exception during start-up is reported through ErrorCollected when something has
+            // subscribed, and otherwise rethrown as a BTException, so a caller never gets an object
+            // whose initialisation stopped part way.
             try
             {
                 LogManager.Log("--> GUIMaster lauched");
@@ -68,9 +68,11 @@ namespace calravia.GUIMaster
             catch (Exception ex)
             {
                 // Raised only when something has subscribed to ErrorCollected at that point;
-                // otherwise the exception is dropped silently.
+                // otherwise the exception is rethrown.
                 if(ErrorCollected != null)
                     ErrorCollected(this, new Core.Exceptions.BTException(Core.Exceptions.BT_MNG_ID.CFG_INCONSISTENT_APP_CONFIG, ex)); //Supponiamo  non ci siano gi ereditari, perch ho creato l'eccezione poco fa
+                else
+                    throw new Core.Exceptions.BTException(Core.Exceptions.BT_MNG_ID.CFG_INCONSISTENT_APP_CONFIG, ex);
             }
         }
 

@@ -1,6 +1,14 @@
+using System;
 using calravia.GUIMaster;
+using CalraVia.BTValidityManagerWpf;
+using CalraVia.Core.Exceptions;
+using CalraVia.GUI.DeviceSelector;
+using CalraVia.GUI.PlantManager;
+using CalraVia.GUI.Template.v2;
+using CalraVia.GUI.UPNPSearcher;
 using CalraVia.SDC;
 using CalraVia.GUIMasterCommon;
+using CalraVia.GUIMasterCommon.UI;
 using Xunit;
 
 namespace Tests
@@ -27,6 +35,15 @@ namespace Tests
             Assert.True(Form.Controls[1].Visible);
             Assert.True(Form.Controls[2].Visible);
             Assert.True(ValidityManager.BTValidityGUI.Visible);
+        }
+
+        [Fact]
+        public void StartWithoutApplicationAttributesThrowsTheStartError()
+        {
+            var exception = Assert.Throws<BTException>(() => new GUIMaster(new BTThemeParser(), null, false, true, MenuItems.ALL, new SDCManager(),
+                new ValidityManager(), GuiMasterVisualMode.GENERIC, null, new UPNPSearcherManager(), new PlantManagerManager(), new DeviceSelectorManager()));
+
+            Assert.IsType<NullReferenceException>(exception.InnerException);
         }
 
         [Fact]

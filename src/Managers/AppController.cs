@@ -179,10 +179,12 @@ namespace calravia.GUIMaster.Managers
             // replaces the list with the dialog's data and raises the visibility event.
             if (tempTreeForm.DialogResult == DialogResult.Cancel)
             {
+                tempTreeForm.Dispose();
                 return;
             }
 
             _modBusNodes = tempTreeForm.GetData();
+            tempTreeForm.Dispose();
 
             // EVENT MODBASNODESVISIBILITYCHANGED
             if (ModBusNodesVisibilityChanged != null)
