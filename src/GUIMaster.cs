@@ -70,7 +70,7 @@ namespace calravia.GUIMaster
                 // Raised only when something has subscribed to ErrorCollected at that point;
                 // otherwise the exception is rethrown.
                 if(ErrorCollected != null)
-                    ErrorCollected(this, new Core.Exceptions.BTException(Core.Exceptions.BT_MNG_ID.CFG_INCONSISTENT_APP_CONFIG, ex)); //Supponiamo  non ci siano gi ereditari, perch ho creato l'eccezione poco fa
+                    ErrorCollected(this, new Core.Exceptions.BTException(Core.Exceptions.BT_MNG_ID.CFG_INCONSISTENT_APP_CONFIG, ex)); //Supponiamo non ci siano già ereditari, perché ho creato l'eccezione poco fa
                 else
                     throw new Core.Exceptions.BTException(Core.Exceptions.BT_MNG_ID.CFG_INCONSISTENT_APP_CONFIG, ex);
             }
