@@ -711,13 +711,11 @@ namespace calravia.GUIMaster.Managers
         {
             if (obj is Control)
             {
-                var windowsFormCtrl = obj as Control;
-                _mainForm.AddWindowsFormControlToMainPanel(windowsFormCtrl);
+                _mainForm.AddWindowsFormControlToMainPanel((Control)obj);
             }
             else if (obj is UserControl)
             {
-                var wpfCtrl = obj as UserControl;
-                _mainForm.AddWpfControlToMainPanel(wpfCtrl);
+                _mainForm.AddWpfControlToMainPanel(obj);
             }
         }
 
