@@ -293,13 +293,13 @@ namespace calravia.GUIMaster.Managers
         {
             // The resource lookup returns a text containing "NOSTRING" when the key is missing, so
             // a built-in MHZ filter is used in its place.
-            var mhz = GenericUtilities.ResourceManager.GetString("mhzFileFilter");
-            if (mhz.Contains("NOSTRING"))
+            var mhzFileFilter = GenericUtilities.ResourceManager.GetString("mhzFileFilter");
+            if (mhzFileFilter.Contains("NOSTRING"))
             {
-                mhz = "*.MHZ|*.MHZ";
+                mhzFileFilter = "*.MHZ|*.MHZ";
             }
 
-            var ofd = new OpenFileDialog { Filter = mhz };
+            var ofd = new OpenFileDialog { Filter = mhzFileFilter };
 
             if (ofd.ShowDialog() != DialogResult.OK)
             {
@@ -563,11 +563,11 @@ namespace calravia.GUIMaster.Managers
                 return false;
             }
 
-            var isProjectSaved = false;
+            var isSaveRequested = false;
 
             // The save prompt appears only after the user has confirmed closing and the project
             // carries the APP_MODIFIED flag. Cancel aborts the exit; Yes and No both go on to
-            // close, and only Yes sets isProjectSaved.
+            // close, and only Yes sets isSaveRequested.
             if (doAskSaving && IsProjectModified())
             {
                 var result = MessageBox.Show(GenericUtilities.GetString("mainForm.message.confirmSave"),
@@ -580,7 +580,7 @@ namespace calravia.GUIMaster.Managers
                     case DialogResult.Cancel:
                         return false;
                     case DialogResult.Yes:
-                        isProjectSaved = true;
+                        isSaveRequested = true;
                         break;
                 }
             }
@@ -590,7 +590,7 @@ namespace calravia.GUIMaster.Managers
             {
                 // Handlers receive true only when the user chose Yes; a closing that skips the
                 // prompt always reports false.
-                MainFormClosed(this, isProjectSaved);
+                MainFormClosed(this, isSaveRequested);
             }
 
             return true;
